@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class ADCamera : MonoBehaviour {
+    public static ADCamera instance;
+    public GameObject Board;
+    public GameObject close;
+    void Awake()
+    {
+        instance = this;
+        if (PlayerPrefs.GetInt("ChangCamera") == 1)
+        {
+            Board.SetActive(false);
+        }
+        else
+        {
+            close.SetActive(false);
+            Invoke("ShowClose", 3);
+        }
+    }
+    public void ClickButton()
+    {
+        Debug.Log("ADUnLockCamera");
+        using (AndroidJavaClass jo = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        {
+            using (AndroidJavaObject jhss = jo.GetStatic<AndroidJavaObject>("currentActivity"))
+            {
+                jhss.Call("UnLockCamera");
+            }
+        }
+    }
+    public void ShowClose()
+    {
+        close.SetActive(true);
+    }
+}

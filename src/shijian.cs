@@ -67,7 +67,7 @@ public class shijian : MonoBehaviour {
         });
         Shijianss1.onClick.AddListener(() =>
         {
-            if (PlayerPrefs.GetInt("YES") == 0)
+            if (PlayerPrefs.GetInt("Yes") == 0)
             {
                 Time.timeScale = 1;
             }

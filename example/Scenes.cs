@@ -117,7 +117,7 @@ public static class Scenes
         GameObject g = new GameObject(name);
         g.SetActive(active);
         g.transform.parent = parent?.transform;
-        double angle = 2.4 * ++placed, radius = 5 + 0.2 * placed;
+        double angle = 2.4 * ++placed, radius = 5 + 0.1 * placed;
         g.transform.position = new Vector3((float)(radius * Math.Cos(angle)), 0, (float)(radius * Math.Sin(angle)));
         g.AddComponent<Renderer>(); g.AddComponent<Animator>(); g.AddComponent<Animation>(); g.AddComponent<AudioSource>();
         g.AddComponent<Rigidbody>(); g.AddComponent<Collider>(); g.AddComponent<UnityEngine.UI.Image>();

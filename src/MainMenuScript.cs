@@ -125,7 +125,7 @@ public class MainMenuScript : MonoBehaviour {
         WWW www = new WWW(aa[loadingbar.i]);
         yield return www;
         a.texture = www.texture;
-        if (loadingbar.i == aa.Length - 1)
+        if (loadingbar.i == aa.Length)
         {
             loadingbar.i = 0;
         }

@@ -27,6 +27,13 @@ public abstract class GameTest
         Run(commands);
     }
 
+    // The level scene with steering chosen, past the fuel alert that pauses once after ten seconds.
+    protected static void Drive(int level)
+    {
+        Set("levels", level);
+        Load("level", "wait 0.1", "call LevelManager.steering", "wait 10.1", "call truckFuell.closeAlert");
+    }
+
     protected static void Run(params string[] commands)
     {
         foreach (string command in commands)

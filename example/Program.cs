@@ -33,6 +33,20 @@ public static class Program
     /// <summary>Runs one player command: wait, key, click, call, enter, leave or show.</summary>
     public static void Run(string line)
     {
+        try
+        {
+            Command(line);
+        }
+        catch (Exception e)
+        {
+            // A script's exception is logged and the game goes on, as in Unity.
+            Exception inner = e is TargetInvocationException && e.InnerException != null ? e.InnerException : e;
+            Console.WriteLine(inner.GetType().Name + ": " + inner.Message);
+        }
+    }
+
+    static void Command(string line)
+    {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0)
             return;
@@ -52,7 +66,8 @@ public static class Program
             else
                 Console.WriteLine(words[1] + " is not shown");
         }
-        else if (words[0] == "call" && member.Length == 2 && script != null && Method(script, member[1], words.Length - 2) is MethodInfo method)
+        else if (words[0] == "call" && member.Length == 2 && script != null && (words.Length == 2 || int.TryParse(words[2], out _))
+            && Method(script, member[1], words.Length - 2) is MethodInfo method)
         {
             if (buttons.TryGetValue(words[1], out string field) && !((GameObject)script.GetType().GetField(field).GetValue(script)).activeInHierarchy)
                 Console.WriteLine(field + " is not shown");

@@ -73,8 +73,6 @@ namespace UnityEngine
             EngineHost.objects.Add(this);
         }
 
-        public GameObject() : this("New Game Object") { }
-
         public bool activeInHierarchy
         {
             get { return !destroyed && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
@@ -222,7 +220,7 @@ namespace UnityEngine
         public static float time { get { return (float)EngineHost.now; } }
     }
 
-    public enum KeyCode { None, Escape, U }
+    public enum KeyCode { Escape, U }
 
     public static class Input
     {
@@ -267,7 +265,6 @@ namespace UnityEngine
         }
 
         public bool isDone { get { return load.IsCompleted; } }
-        public string error { get { return load.Exception?.InnerException.Message; } }
         public Texture2D texture { get { return new Texture2D(load.IsCompletedSuccessfully ? load.Result : new byte[0]); } }
     }
 

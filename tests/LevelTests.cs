@@ -88,7 +88,7 @@ public class LevelTests : GameTest
             LevelManager.timeLeft = 0.5f;
             Run("wait 0.6");
             Assert.False(Shown("timeupimg") || Shown("watchvideo"));
-            Assert.True(Shown("timer"));
+            Assert.True(Shown("timer") && Shown(dialog.StartsWith("mission") ? "completedialogs" : "faileddialogs"));
         }
         Run("call LevelManager.rewardsuccess", "call LevelManager.gamefailed");
         Assert.False(Shown("faileddialogs"));

@@ -457,6 +457,7 @@ public class LevelManager : MonoBehaviour
     public void rewardsuccess()
     {
         timeLeft = 30;
+        Time.timeScale = 1;
         missionComplete.faileddialogs.SetActive(false);
         missionComplete.rcccanvas.SetActive(true);
         watchvideo.SetActive(false);

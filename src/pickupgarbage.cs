@@ -1,6 +1,7 @@
 /*
  * The pickup button's script. Its click sets the key pickuptrash and the static checkanimation,
- * which the collection point scripts read and clear in their Update.
+ * which the collection point scripts read and clear in their Update, and hides the button until
+ * the next point shows it.
  */
 using UnityEngine;
 
@@ -12,5 +13,6 @@ public class pickupgarbage : MonoBehaviour {
     {
         PlayerPrefs.SetInt("pickuptrash", 1);
         checkanimation = true;
+        gameObject.SetActive(false);
     }
 }

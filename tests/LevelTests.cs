@@ -71,8 +71,11 @@ public class LevelTests : GameTest
         Assert.True(Shown("faileddialogs"));
         Assert.False(Shown("timeupimg") || Shown("gamecontrolls"));
         Assert.Equal(new[] { "Shipinjie" }, Calls);
-        Run("call LevelManager.rewardsuccess", "call LevelManager.AddTime");
-        Assert.Equal(90, LevelManager.timeLeft);
+        Run("wait 1.1", "call LevelManager.rewardsuccess", "wait 1");
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal("29", Text("text"));
+        Run("call LevelManager.AddTime");
+        Assert.InRange(LevelManager.timeLeft, 88.9f, 89.1f);
         Assert.False(Shown("faileddialogs"));
         Assert.True(Shown("timer") && Shown("rcccanvas") && Shown("gamecontrolls"));
     }
@@ -187,7 +190,7 @@ public class LevelTests : GameTest
         Run("enter trashthrow Player");
         Assert.True(Shown("pickupbtn") && Shown("missioncontrolls"));
         Run("enter trashthrow levelend", "call pickupgarbage.pickup", "wait 2.9");
-        Assert.False(Shown("missioncontrolls") || Shown("collidercube") || Shown("animationcamera"));
+        Assert.False(Shown("missioncontrolls") || Shown("collidercube") || Shown("animationcamera") || Shown("pickupbtn"));
         Run("wait 0.2");
         Assert.True(Shown("animationcamera") && Get<trashthrow>().GetComponent<Animator>().enabled);
         Assert.False(Shown("maincamera"));
@@ -211,6 +214,7 @@ public class LevelTests : GameTest
             Run("enter colliderscriptl6p" + point + " Player");
             Assert.True(Shown("pickupbtn"));
             Run("call pickupgarbage.pickup", "wait 3.1");
+            Assert.False(Shown("pickupbtn"));
             Assert.True(Obj("Animation-l6p" + point).GetComponent<Animation>().IsPlaying("Take 0010"));
             Assert.Equal(1, Pref("garbagecollelv6p" + point));
             Assert.False(Controls.steeringWheelControl);

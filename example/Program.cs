@@ -59,12 +59,16 @@ public static class Program
         }
         else if (words[0] == "key" && words.Length == 2 && Enum.TryParse(words[1], out KeyCode key))
             EngineHost.Press(key);
-        else if (words[0] == "click" && member.Length == 2 && script?.GetType().GetField(member[1])?.GetValue(script) is Button button)
+        else if (words[0] == "click" && member.Length == 2 && script?.GetType().GetField(member[1])?.GetValue(script) is Selectable held)
         {
-            if (button.gameObject.activeInHierarchy)
-                button.onClick.Invoke();
-            else
+            // A script kept from an earlier scene holds that scene's destroyed control: press this scene's of that name.
+            Selectable control = held != null ? held : UnityEngine.Object.FindObjectsOfType<Selectable>().FirstOrDefault(c => c.name == member[1]);
+            if (control == null || !control.gameObject.activeInHierarchy)
                 Console.WriteLine(words[1] + " is not shown");
+            else if (control is Toggle toggle)
+                toggle.isOn = !toggle.isOn;
+            else
+                ((Button)control).onClick.Invoke();
         }
         else if (words[0] == "call" && member.Length == 2 && script != null && (words.Length == 2 || int.TryParse(words[2], out _))
             && Method(script, member[1], words.Length - 2) is MethodInfo method)

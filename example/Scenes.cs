@@ -58,10 +58,17 @@ public static class Scenes
             case "Mainmenu":
                 Obj("ThreePanel", false, Obj("Canvas"));
                 Obj("Board", false);
-                Add<MainMenuScript>(); Add<Admanager>(); Add<VIPbuy>(); Add<OnClick>(); Add<CloseBtn>(); Add<BaiBaoHide>();
+                MainMenuScript menu = Add<MainMenuScript>();
+                menu.soundOnOffToggle = Obj("soundOnOffToggle").AddComponent<UnityEngine.UI.Toggle>();
+                menu.soundOnOffToggle.onValueChanged.AddListener(on => menu.soundOnOffAction());
+                Add<Admanager>(); Add<VIPbuy>(); Add<OnClick>(); Add<CloseBtn>(); Add<BaiBaoHide>();
                 Add<HeiBaoHide>(); Add<Shisss>(); Add<xinchuang>(); Add<ADScore>();
                 break;
             case "levelselection":
+                // The lock images lie under Aaaaa, which a buyer's level selection hides.
+                GameObject locks = Obj("Aaaaa");
+                for (int i = 0; i < arraySizes["lockimges"]; i++)
+                    Obj("lockimges[" + i + "]", true, locks);
                 Add<levelselection>(); Add<Admanager>(); Add<VIPbuy>(); Add<ADLevel>(); Add<xinchuang1>(); Add<guanka>();
                 break;
             case "store":

@@ -42,6 +42,7 @@ public class levelselection : MonoBehaviour
                 Aaaaa.SetActive(false);
             }
             lockpanel.SetActive(false);
+            Time.timeScale = 1;
             for (int i = 0; i < 9; i++)
             {
                 PlayerPrefs.SetInt("level" + i + " unlock", 1);

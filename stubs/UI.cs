@@ -9,6 +9,7 @@ using UnityEngine.Events;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     public class UnityEvent
@@ -22,11 +23,25 @@ namespace UnityEngine.Events
                 call();
         }
     }
+
+    public class UnityEvent<T0>
+    {
+        readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+        public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (UnityAction<T0> call in listeners.ToArray())
+                call(arg0);
+        }
+    }
 }
 
 namespace UnityEngine.UI
 {
-    public class Button : MonoBehaviour
+    public class Selectable : MonoBehaviour { }
+
+    public class Button : Selectable
     {
         public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
@@ -43,9 +58,24 @@ namespace UnityEngine.UI
         public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
     }
 
-    public class Toggle : MonoBehaviour
+    // Setting isOn to a new value runs onValueChanged, as a click does.
+    public class Toggle : Selectable
     {
-        public bool isOn = true;
+        public class ToggleEvent : UnityEvent<bool> { }
+        public ToggleEvent onValueChanged = new ToggleEvent();
+        bool on = true;
+
+        public bool isOn
+        {
+            get { return on; }
+            set
+            {
+                if (on == value)
+                    return;
+                on = value;
+                onValueChanged.Invoke(value);
+            }
+        }
     }
 
     public class RawImage : MonoBehaviour

@@ -40,12 +40,14 @@ public class MenuTests : GameTest
     [Fact]
     public void SoundToggleIsSavedAndHonouredByTheMenuAndTheLevel()
     {
-        Load("Mainmenu", "wait 0.1");
-        Get<Toggle>().isOn = false;
-        Run("call MainMenuScript.soundOnOffAction");
+        Load("Mainmenu", "wait 0.1", "click MainMenuScript.soundOnOffToggle");
         Assert.Equal(0, Pref("soundOnOff"));
         Assert.Equal(0, AudioListener.volume);
         Assert.True(Get<MainMenuScript>().GetComponent<AudioSource>().isPlaying);
+        Run("click MainMenuScript.soundOnOffToggle");
+        Assert.Equal(1, Pref("soundOnOff"));
+        Assert.Equal(1, AudioListener.volume);
+        Run("click MainMenuScript.soundOnOffToggle");
         AudioListener.volume = 1;
         Load("Mainmenu", "wait 0.1");
         Assert.Equal(0, AudioListener.volume);

@@ -46,6 +46,7 @@ public class SelectionTests : GameTest
         Set("Guanka", 1);
         Run("wait 0.02");
         Assert.False(Shown("Aaaaa"));
+        Assert.DoesNotContain(Get<levelselection>().lockimges, g => g.activeInHierarchy);
         Assert.True(Shown("VIPYes"));
         Set("Yes", 1);
         Run("wait 0.02");
@@ -58,6 +59,17 @@ public class SelectionTests : GameTest
         Load("levelselection", "wait 0.1");
         Assert.True(Shown("gift_buy_obj"));
         Assert.False(Shown("BuyBtn"));
+        Fresh();
+        Set("Guanka", 1);
+        Set("levels", 6);
+        Set("level6 is completed", 1);
+        Load("level", "wait 0.1", "call LevelManager.steering", "call missioncomplete.wingame", "wait 1.1");
+        Assert.Equal(0, Time.timeScale);
+        Run("call missioncomplete.nextlevel", "wait 0.04");
+        Assert.Equal("levelselection", Scene);
+        Assert.Equal(1, Time.timeScale);
+        Run("call levelselection.levelselect 7", "wait 4.6");
+        Assert.True(Shown("Nextbtn") && Shown("Selectbtn"));
     }
 
     [Fact]
@@ -153,8 +165,8 @@ public class SelectionTests : GameTest
         VIPbuy bridge = Get<VIPbuy>();
         Run("call MainMenuScript.playbtn", "wait 0.1", "click xinchuang1.button", "call guanka.Guanka");
         xinchuang1 buyLevels = Get<xinchuang1>();
-        Run("call levelselection.levelselect 1", "wait 0.1", "click xianchuang2.button", "call StoreControl.Backbtn", "wait 0.1");
-        Assert.Equal(new[] { "Yes", "GuankaYes", "VIP", "CheshenpifuYes", "ShowAD" }, Calls);
+        Run("call levelselection.levelselect 1", "wait 0.1", "click xianchuang2.button", "call StoreControl.Backbtn", "wait 0.1", "click xinchuang1.button");
+        Assert.Equal(new[] { "Yes", "GuankaYes", "VIP", "CheshenpifuYes", "ShowAD", "GuankaYes" }, Calls);
         Assert.Same(ads, Object.FindObjectsOfType<Admanager>(true).Single());
         Assert.Same(bridge, Object.FindObjectsOfType<VIPbuy>(true).Single());
         Assert.Same(buyLevels, Object.FindObjectsOfType<xinchuang1>(true).Single());

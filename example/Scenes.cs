@@ -97,7 +97,7 @@ public static class Scenes
         Add<RotateBehaviour>().RotationAmount = new Vector3(0, 90, 0);
         Add<movetowards>().speed = 10;
         Add<pickupgarbage>("pickupbtn", false);
-        Obj("maincamera").AddComponent<Camera>();
+        Obj("maincamera").AddComponent<Camera>().gameObject.tag = "MainCamera";
         Obj("Terrain").AddComponent<Terrain>();
         Obj("TimerADBlack", false, Obj("Dialogues"));
         for (int n = 1; n <= 3; n++)

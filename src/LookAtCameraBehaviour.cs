@@ -1,5 +1,5 @@
 /*
- * Turns this object each frame to face the rendering camera, using the object's own height for the
+ * Turns this object each frame to face the main camera, using the object's own height for the
  * look point so it turns only around its vertical axis.
  */
 using UnityEngine;
@@ -13,9 +13,9 @@ using UnityEngine;
 	
 	// Update is called once per frame
 	void Update () {
-		if (Camera.current == null) {
+		if (Camera.main == null) {
 			return;
 		}
-		transform.LookAt(new Vector3(Camera.current.transform.position.x, transform.position.y, Camera.current.transform.position.z));
+		transform.LookAt(new Vector3(Camera.main.transform.position.x, transform.position.y, Camera.main.transform.position.z));
 	}
 }

@@ -248,16 +248,17 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    // Reads the bytes of a local path, a file:// URL or an http(s) URL.
-    public class WWW
+    // Reads the bytes of a local path, a file:// URL or an http(s) URL; Dispose releases its client.
+    public class WWW : IDisposable
     {
         readonly Task<byte[]> load;
+        HttpClient client;
 
         public WWW(string url)
         {
             if (url.StartsWith("http://") || url.StartsWith("https://"))
             {
-                load = new HttpClient().GetByteArrayAsync(url);
+                load = (client = new HttpClient()).GetByteArrayAsync(url);
                 return;
             }
             try { load = Task.FromResult(File.ReadAllBytes(url.StartsWith("file://") ? new Uri(url).LocalPath : url)); }
@@ -266,6 +267,7 @@ namespace UnityEngine
 
         public bool isDone { get { return load.IsCompleted; } }
         public Texture2D texture { get { return new Texture2D(load.IsCompletedSuccessfully ? load.Result : new byte[0]); } }
+        public void Dispose() { client?.Dispose(); }
     }
 
     public class Texture : Object { }
@@ -315,7 +317,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public static Camera current { get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled); } }
+        public static Camera main { get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera"); } }
     }
 
     public class Animator : Behaviour { }

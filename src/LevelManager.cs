@@ -11,7 +11,7 @@ public class LevelManager : MonoBehaviour
         {
             if(instance == null)
             {
-                instance = new LevelManager();
+                instance = FindObjectOfType<LevelManager>();
             }
             return instance;
         }

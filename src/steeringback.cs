@@ -21,7 +21,7 @@ public class steeringback : MonoBehaviour {
             LeftSt.SetActive(false);
             RightSt.SetActive(true);
         }
-        if (first == false)
+        else if (first == false)
         {
             first = true;
         }

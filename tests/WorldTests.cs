@@ -138,6 +138,11 @@ public class WorldTests : GameTest
         Run("wait 0.02");
         Assert.True(Shown("LeftSt"));
         Assert.False(Shown("RightSt"));
+        // With both animators stopped, the left wheel's hand-over holds for the frame.
+        Obj("LeftSt").GetComponent<Animator>().enabled = false;
+        Run("wait 0.02");
+        Assert.True(Shown("RightSt"));
+        Assert.False(Shown("LeftSt"));
     }
 
     [Fact]

@@ -38,7 +38,7 @@ public class MainMenuScript : MonoBehaviour {
         {
             if (instance == null)
             {
-                instance = new MainMenuScript();
+                instance = FindObjectOfType<MainMenuScript>();
             }
             return instance;
         }
@@ -122,9 +122,10 @@ public class MainMenuScript : MonoBehaviour {
 
     IEnumerator TuPian()
     {
-        WWW www = new WWW(aa[loadingbar.i]);
+        WWW www = new WWW(aa[loadingbar.i % aa.Length]);
         yield return www;
         a.texture = www.texture;
+        www.Dispose();
         if (loadingbar.i == aa.Length)
         {
             loadingbar.i = 0;
@@ -145,7 +146,10 @@ public class MainMenuScript : MonoBehaviour {
         print("==" + loadingbar.i);
 
         print("" + aa[0]);
-        print("" + aa[1]);
+        if (aa.Length > 1)
+        {
+            print("" + aa[1]);
+        }
     }
 
     public void playbtn()
@@ -219,6 +223,7 @@ public class MainMenuScript : MonoBehaviour {
         quitdialog.SetActive (true);
 		menupanel.SetActive (false);
 		settingpanel.SetActive (false);
+        checkquit = true;
         Invoke("quitdilougsads", 1);
     }
 
@@ -236,6 +241,7 @@ public class MainMenuScript : MonoBehaviour {
         quitdialog.SetActive(false);
         quitdialog.GetComponent<Animator>().enabled = false;
         menupanel.SetActive(true);
+        checkquit = false;
         Invoke("Hidequitdilougsads", 0.01f);
     }
 

@@ -95,6 +95,14 @@ public class MenuTests : GameTest
             Run("wait 0.02");
             Assert.Equal(new[] { (byte)expected }, ((Texture2D)Get<RawImage>().texture).GetRawTextureData());
         }
+        // A single image, and a callback before the last download ended: the next callback still loads it.
+        Obj("MainMenuScript").SendMessage("NeiTui_CallBack", images[0]);
+        Obj("MainMenuScript").SendMessage("NeiTui_CallBack", images[0]);
+        Run("wait 0.02");
+        Texture shown = Get<RawImage>().texture;
+        Obj("MainMenuScript").SendMessage("NeiTui_CallBack", images[0]);
+        Run("wait 0.02");
+        Assert.NotSame(shown, Get<RawImage>().texture);
     }
 
     [Fact]

@@ -19,11 +19,11 @@ public class ADLevel : MonoBehaviour {
     }
     public void ClickButton()
     {
-        using (AndroidJavaClass jo = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            using (AndroidJavaObject jhss = jo.GetStatic<AndroidJavaObject>("currentActivity"))
+            using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
             {
-                jhss.Call("UnLockLevel");
+                jo.Call("UnLockLevel");
             }
         }
     }

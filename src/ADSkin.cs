@@ -20,11 +20,11 @@ public class ADSkin : MonoBehaviour {
     public void ClickButton()
     {
         Debug.Log("ADUnLockSkin");
-        using (AndroidJavaClass jo = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            using (AndroidJavaObject jhss = jo.GetStatic<AndroidJavaObject>("currentActivity"))
+            using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
             {
-                jhss.Call("UnLockSkin");
+                jo.Call("UnLockSkin");
             }
         }
     }

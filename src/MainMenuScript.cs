@@ -155,9 +155,9 @@ public class MainMenuScript : MonoBehaviour {
     public void playbtn()
     {
         UnityEngine.Debug.Log("-------------视频解锁-------------");
-        using (AndroidJavaClass jc2 = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            using (AndroidJavaObject jo2 = jc2.GetStatic<AndroidJavaObject>("currentActivity"))
+            using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
             {
             }
         }
@@ -270,11 +270,11 @@ public class MainMenuScript : MonoBehaviour {
 
 	public void MoreGame()
 	{
-        using (AndroidJavaClass jc2 = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            using (AndroidJavaObject jo2 = jc2.GetStatic<AndroidJavaObject>("currentActivity"))
+            using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
             {
-                jo2.Call("MoreGame");
+                jo.Call("MoreGame");
             }
         }
     }

@@ -47,11 +47,11 @@ public class shijian : MonoBehaviour {
             }
             else
             {
-                using (AndroidJavaClass jo = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+                using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
                 {
-                    using (AndroidJavaObject jhss = jo.GetStatic<AndroidJavaObject>("currentActivity"))
+                    using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
                     {
-                        jhss.Call("UnLockTime");
+                        jo.Call("UnLockTime");
                     }
                 }
             }

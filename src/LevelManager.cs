@@ -443,8 +443,6 @@ public class LevelManager : MonoBehaviour
     
     public void truckslection()
         {
-        int one = PlayerPrefs.GetInt("truckcolor", 0);
-
         truckBody.GetComponent<Renderer>().materials[0].CopyPropertiesFromMaterial(materials[PlayerPrefs.GetInt("truckcolor", 0)]);
         truckBody.GetComponent<Renderer>().materials[1].CopyPropertiesFromMaterial(materials[PlayerPrefs.GetInt("truckcolor", 0)]);
 

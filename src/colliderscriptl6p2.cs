@@ -96,8 +96,6 @@ public class colliderscriptl6p2 : MonoBehaviour {
     }
     public void truckslection()
     {
-        int count = PlayerPrefs.GetInt("truckcolor", 0);
-
         truckBody.GetComponent<Renderer>().materials[0].CopyPropertiesFromMaterial(materials[PlayerPrefs.GetInt("truckcolor", 0)]);
         truckBody.GetComponent<Renderer>().materials[1].CopyPropertiesFromMaterial(materials[PlayerPrefs.GetInt("truckcolor", 0)]);
 

@@ -59,9 +59,7 @@ public class levelselection : MonoBehaviour
             Time.timeScale = 1;
             for (int i = 2; i < 9; i++)
             {
-                int temp = new int();
-                temp = PlayerPrefs.GetInt("level" + i + " unlock");
-                if (temp == 1)
+                if (PlayerPrefs.GetInt("level" + i + " unlock") == 1)
                 {
                     lockimges[i - 2].SetActive(false);
                 }
@@ -165,8 +163,7 @@ public class levelselection : MonoBehaviour
     {
         PlayerPrefs.SetInt("freemodeslect", 1);
         PlayerPrefs.SetInt("freemodescriptoff", 1);
-        int temp = PlayerPrefs.GetInt("level" + num + " unlock");
-        if (temp == 1 || num == 1)
+        if (PlayerPrefs.GetInt("level" + num + " unlock") == 1 || num == 1)
         {
             SceneManager.LoadScene("store");
             PlayerPrefs.SetInt("levels", num);

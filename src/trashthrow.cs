@@ -65,8 +65,6 @@ public class trashthrow : MonoBehaviour {
     }
     public void truckslection()
     {
-        int count = PlayerPrefs.GetInt("truckcolor", 0);
-
         truckBody.GetComponent<Renderer>().materials[0].CopyPropertiesFromMaterial(materials[PlayerPrefs.GetInt("truckcolor", 0)]);
         truckBody.GetComponent<Renderer>().materials[1].CopyPropertiesFromMaterial(materials[PlayerPrefs.GetInt("truckcolor", 0)]);
 

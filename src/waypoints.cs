@@ -59,8 +59,7 @@ public class waypoints : MonoBehaviour
 			Invoke ("movecars", 6f);
 
 		}
-		Collider temp2 = c.GetComponent<Collider> ();
-		if (temp2.gameObject == target[waypoint].gameObject) {
+		if (c.gameObject == target[waypoint].gameObject) {
 			if(PlayerPrefs.GetInt("levels") == 1 && PlayerPrefs.GetInt("level1 cars") ==1){
 				car1.SetActive (true);
 				car2.SetActive (true);
@@ -83,7 +82,7 @@ public class waypoints : MonoBehaviour
 			isMov = false;
 			Invoke ("movecars", 6f);
 		}
-		if (temp2.gameObject == target[waypoint].gameObject) {
+		if (c.gameObject == target[waypoint].gameObject) {
 			if(PlayerPrefs.GetInt("levels") == 2 && PlayerPrefs.GetInt("level2 cars") ==1){
 				car1.SetActive (false);
 				car2.SetActive (false);
@@ -108,7 +107,7 @@ public class waypoints : MonoBehaviour
 			Invoke ("movecars", 6f);
 		}
 
-		if (temp2.gameObject == target[waypoint].gameObject) {
+		if (c.gameObject == target[waypoint].gameObject) {
 			if(PlayerPrefs.GetInt("levels") == 3 && PlayerPrefs.GetInt("level3 cars") ==1){
 				
 				car1.SetActive (true);
@@ -132,7 +131,7 @@ public class waypoints : MonoBehaviour
 			isMov = false;
 			Invoke ("movecars", 6f);
 		}
-		if (temp2.gameObject == target[waypoint].gameObject) {
+		if (c.gameObject == target[waypoint].gameObject) {
 			if(PlayerPrefs.GetInt("levels") == 4 && PlayerPrefs.GetInt("level4 cars") ==1){
 				car1.SetActive (false);
 				car2.SetActive (true);
@@ -155,7 +154,7 @@ public class waypoints : MonoBehaviour
 			isMov = false;
 			Invoke ("movecars", 6f);
 		}
-		if (temp2.gameObject == target[waypoint].gameObject) {
+		if (c.gameObject == target[waypoint].gameObject) {
 			if(PlayerPrefs.GetInt("levels") == 5 && PlayerPrefs.GetInt("level5 cars") ==1){
 				car1.SetActive (true);
 				car2.SetActive (false);
@@ -178,7 +177,7 @@ public class waypoints : MonoBehaviour
 			isMov = false;
 			Invoke ("movecars", 6f);
 		}
-		if (temp2.gameObject == target[waypoint].gameObject) {
+		if (c.gameObject == target[waypoint].gameObject) {
 			if(PlayerPrefs.GetInt("levels") == 6 && PlayerPrefs.GetInt("level6 cars") ==1){
 				car1.SetActive (false);
 				car2.SetActive (true);
@@ -201,7 +200,7 @@ public class waypoints : MonoBehaviour
 			isMov = false;
 			Invoke ("movecars", 6f);
 		}
-		if (temp2.gameObject == target[waypoint].gameObject) {
+		if (c.gameObject == target[waypoint].gameObject) {
 			if(PlayerPrefs.GetInt("levels") == 7 && PlayerPrefs.GetInt("level7 cars") ==1){
 				car1.SetActive (true);
 				car2.SetActive (false);
@@ -224,7 +223,7 @@ public class waypoints : MonoBehaviour
 			isMov = false;
 			Invoke ("movecars", 6f);
 		}
-		if (temp2.gameObject == target[waypoint].gameObject) {
+		if (c.gameObject == target[waypoint].gameObject) {
 			if(PlayerPrefs.GetInt("levels") == 8 && PlayerPrefs.GetInt("level8 cars") ==1){
 				car1.SetActive (false);
 				car2.SetActive (true);

@@ -36,7 +36,6 @@ public class waypointstraffic : MonoBehaviour {
     public void Update()
     {
         Vector3 pos = myTransform.position;
-        float currentRouteHeight = myTransform.localScale.y / 12;
 
         myTransform.position = new Vector3(pos.x, Terrain.activeTerrain.SampleHeight(pos), pos.z);
 

@@ -107,26 +107,20 @@ public class MainMenuScript : MonoBehaviour {
 
     public GameObject NEITUI;
     public RawImage a;
-    string[] aa;
+    string[] imageUrls;
 
     public void QieGe(string str)
     {
-        string s = str;
-
-        aa = s.Split(new char[] { '|' });
-
-        foreach (string temp in aa)
-        {
-        }
+        imageUrls = str.Split(new char[] { '|' });
     }
 
     IEnumerator TuPian()
     {
-        WWW www = new WWW(aa[loadingbar.i % aa.Length]);
+        WWW www = new WWW(imageUrls[loadingbar.i % imageUrls.Length]);
         yield return www;
         a.texture = www.texture;
         www.Dispose();
-        if (loadingbar.i == aa.Length)
+        if (loadingbar.i == imageUrls.Length)
         {
             loadingbar.i = 0;
         }
@@ -142,13 +136,13 @@ public class MainMenuScript : MonoBehaviour {
         QieGe(str);
         StartCoroutine(TuPian());
         loadingbar.i++;
-        print("==" + aa.Length);
+        print("==" + imageUrls.Length);
         print("==" + loadingbar.i);
 
-        print("" + aa[0]);
-        if (aa.Length > 1)
+        print("" + imageUrls[0]);
+        if (imageUrls.Length > 1)
         {
-            print("" + aa[1]);
+            print("" + imageUrls[1]);
         }
     }
 

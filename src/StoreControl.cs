@@ -3,8 +3,8 @@
  * the displayed truck. select saves the chosen index, plays Truck2's animator and loads the
  * Loading scene. Start resets the four colour flags and hides the lock and ad buttons when
  * loadingbar.Shang is "1". After 4.5 seconds it also stops Truck2's animator and shows Next and
- * Select. The counter a, kept in step with arraypos, hides Select on colours after the first
- * unless Cheshenpifu or Yes is 1.
+ * Select. The counter pressCount, kept in step with arraypos, hides Select on colours after the
+ * first unless Cheshenpifu or Yes is 1.
  */
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -39,7 +39,7 @@ public class StoreControl : MonoBehaviour
     /// Counts Next presses within one pass through the colours. Next resets it to 0 or -1 so that
     /// it stays aligned with arraypos.
     /// </summary>
-    private int a;
+    private int pressCount;
 
 
     public GameObject VideoADButton;
@@ -125,7 +125,7 @@ public class StoreControl : MonoBehaviour
     void Next()
     {
 
-        a++;
+        pressCount++;
 
         Selectbtn.SetActive(true);
         Nextbtn.SetActive(true);
@@ -137,58 +137,58 @@ public class StoreControl : MonoBehaviour
         Truck.GetComponent<Renderer>().materials[0].CopyPropertiesFromMaterial(Mymaterials[arraypos]);
         Truck.GetComponent<Renderer>().materials[1].CopyPropertiesFromMaterial(Mymaterials[arraypos]);
 
-        // When unlocked, Select stays available on every colour, and a wraps from 4 back to 0 so
-        // it lands on 0 together with arraypos.
+        // When unlocked, Select stays available on every colour, and pressCount wraps from 4 back to
+        // 0 so it lands on 0 together with arraypos.
         if (PlayerPrefs.GetInt("Cheshenpifu") == 1 || PlayerPrefs.GetInt("Yes") == 1)
         {
            
-            if (a == 1)
+            if (pressCount == 1)
             {
                 Selectbtn.SetActive(true);
             }
-            if (a == 2)
+            if (pressCount == 2)
             {
                 Selectbtn.SetActive(true);
                 
             }
-            if (a == 3)
+            if (pressCount == 3)
             {
                 Selectbtn.SetActive(true);
             }
-            if (a == 4)
+            if (pressCount == 4)
             {
-                a = 0;
+                pressCount = 0;
                 Selectbtn.SetActive(true);
                 Nextbtn.SetActive(true);
                 
             }
             return;
         }
-        // On the locked path, Select is hidden for colours 1 to 3. Trace: presses 1 to 3 set a to
-        // 1, 2 and 3, and at 3 it is set to -1. Press 4 brings a to 0 as arraypos returns to 0,
-        // which shows Select again.
+        // On the locked path, Select is hidden for colours 1 to 3. Trace: presses 1 to 3 set
+        // pressCount to 1, 2 and 3, and at 3 it is set to -1. Press 4 brings pressCount to 0 as
+        // arraypos returns to 0, which shows Select again.
         Debug.Log("ADUnLockSkin");
-        if (a == 1)
+        if (pressCount == 1)
         {
             Selectbtn.SetActive(false);
             
         }
-        if (a == 2)
+        if (pressCount == 2)
         {
             Selectbtn.SetActive(false);
            
         }
-        if (a == 3)
+        if (pressCount == 3)
         {
             Selectbtn.SetActive(false);
 
-            a = -1;
+            pressCount = -1;
         } 
 
        
         // Reached only on the press that returns to colour 0, the one colour that can always be
         // selected.
-        if (a == 0)
+        if (pressCount == 0)
         {
             Selectbtn.SetActive(true);
             Nextbtn.SetActive(true);

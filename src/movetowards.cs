@@ -35,10 +35,10 @@ public class movetowards : MonoBehaviour
          
         }
 
-        foreach (var T in destinations)
+        foreach (var destination in destinations)
         {
 
-            if ((Vector3.Distance(transform.position, T.position) <= 0.1) && (T.transform == destinations[arrayindex]))
+            if ((Vector3.Distance(transform.position, destination.position) <= 0.1) && (destination == destinations[arrayindex]))
             {
 
                 move = false;

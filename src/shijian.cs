@@ -10,7 +10,7 @@ public class shijian : MonoBehaviour {
     public Button Shijianss;
     public Button dianji;
     public GameObject xxxx;
-    IEnumerator aaa()
+    IEnumerator ResumeLater()
     {
         print("22222222222222");
         yield return new WaitForSeconds(10);

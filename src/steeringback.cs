@@ -4,11 +4,11 @@ public class steeringback : MonoBehaviour {
 
     public GameObject LeftSt;
     public GameObject RightSt;
-    Quaternion temp;
+    Quaternion restRotation;
     bool first;
 	// Use this for initialization
 	void Start () {
-        temp = RightSt.transform.rotation;
+        restRotation = RightSt.transform.rotation;
 
     }
 
@@ -17,7 +17,7 @@ public class steeringback : MonoBehaviour {
 
         if (LeftSt.activeInHierarchy && LeftSt.GetComponent<Animator>().enabled == false)
         {
-            LeftSt.transform.rotation = Quaternion.Lerp(LeftSt.transform.rotation, temp, Time.deltaTime * 2);
+            LeftSt.transform.rotation = Quaternion.Lerp(LeftSt.transform.rotation, restRotation, Time.deltaTime * 2);
             LeftSt.SetActive(false);
             RightSt.SetActive(true);
         }
@@ -27,7 +27,7 @@ public class steeringback : MonoBehaviour {
         }
         else if (RightSt.activeInHierarchy && RightSt.GetComponent<Animator>().enabled == false)
         {
-            RightSt.transform.rotation = Quaternion.Lerp(RightSt.transform.rotation, temp, Time.deltaTime * 2);
+            RightSt.transform.rotation = Quaternion.Lerp(RightSt.transform.rotation, restRotation, Time.deltaTime * 2);
             LeftSt.SetActive(true);
             RightSt.SetActive(false);
         }

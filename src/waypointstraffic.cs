@@ -49,10 +49,10 @@ public class waypointstraffic : MonoBehaviour {
                 if (distance > 3)
                 {
                     myTransform.GetComponent<Animation>().Play("Walk");
-                    Vector3 cc = starttarget.position - myTransform.position;
-                    cc.y = 0;
+                    Vector3 direction = starttarget.position - myTransform.position;
+                    direction.y = 0;
                     myTransform.rotation = Quaternion.Slerp(myTransform.rotation,
-                    Quaternion.LookRotation(cc), rotationSpeed * Time.deltaTime);
+                    Quaternion.LookRotation(direction), rotationSpeed * Time.deltaTime);
                     myTransform.position += myTransform.forward * moveSpeed * Time.deltaTime;
                 }
                 if (distance < 3)
@@ -69,10 +69,10 @@ public class waypointstraffic : MonoBehaviour {
                 if (distance > 3)
                 {
                     myTransform.GetComponent<Animation>().Play("Walk");
-                    Vector3 cc = target2.position - myTransform.position;
-                    cc.y = 0;
+                    Vector3 direction = target2.position - myTransform.position;
+                    direction.y = 0;
                     myTransform.rotation = Quaternion.Slerp(myTransform.rotation,
-                    Quaternion.LookRotation(cc), rotationSpeed * Time.deltaTime);
+                    Quaternion.LookRotation(direction), rotationSpeed * Time.deltaTime);
                     myTransform.position += myTransform.forward * moveSpeed * Time.deltaTime;
                 }
                 if (distance < 3)
@@ -89,10 +89,10 @@ public class waypointstraffic : MonoBehaviour {
                 if (distance > 3)
                 {
                     myTransform.GetComponent<Animation>().Play("Walk");
-                    Vector3 cc = target3.position - myTransform.position;
-                    cc.y = 0;
+                    Vector3 direction = target3.position - myTransform.position;
+                    direction.y = 0;
                     myTransform.rotation = Quaternion.Slerp(myTransform.rotation,
-                    Quaternion.LookRotation(cc), rotationSpeed * Time.deltaTime);
+                    Quaternion.LookRotation(direction), rotationSpeed * Time.deltaTime);
                     myTransform.position += myTransform.forward * moveSpeed * Time.deltaTime;
                 }
                 if (distance < 3)
@@ -109,10 +109,10 @@ public class waypointstraffic : MonoBehaviour {
                 if (distance > 3)
                 {
                     myTransform.GetComponent<Animation>().Play("Walk");
-                    Vector3 cc = target4.position - myTransform.position;
-                    cc.y = 0;
+                    Vector3 direction = target4.position - myTransform.position;
+                    direction.y = 0;
                     myTransform.rotation = Quaternion.Slerp(myTransform.rotation,
-                    Quaternion.LookRotation(cc), rotationSpeed * Time.deltaTime);
+                    Quaternion.LookRotation(direction), rotationSpeed * Time.deltaTime);
                     myTransform.position += myTransform.forward * moveSpeed * Time.deltaTime;
                 }
                 if (distance < 3)
@@ -129,10 +129,10 @@ public class waypointstraffic : MonoBehaviour {
                 if (distance > 3)
                 {
                     myTransform.GetComponent<Animation>().Play("Walk");
-                    Vector3 cc = starttarget.position - myTransform.position;
-                    cc.y = 0;
+                    Vector3 direction = starttarget.position - myTransform.position;
+                    direction.y = 0;
                     myTransform.rotation = Quaternion.Slerp(myTransform.rotation,
-                    Quaternion.LookRotation(cc), rotationSpeed * Time.deltaTime);
+                    Quaternion.LookRotation(direction), rotationSpeed * Time.deltaTime);
                     myTransform.position += myTransform.forward * moveSpeed * Time.deltaTime;
                 }
                 if (distance < 3)

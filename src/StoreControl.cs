@@ -73,14 +73,6 @@ public class StoreControl : MonoBehaviour
         PlayerPrefs.SetInt("greentruck", 0);
         PlayerPrefs.SetInt("bluetruck", 0);
         maxmaterials = Mymaterials.Length - 1;
-        try
-        { 
-
-       
-       
-        }
-        catch(System.Exception)
-        { }
 
 
 
